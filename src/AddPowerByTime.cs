@@ -19,6 +19,7 @@ public class AddPowerByTime : MonoBehaviour
         if (GameBean.isPowerDate)
         {
             back.gameObject.SetActive(true);
+            timeShow.gameObject.SetActive(true);
             GameBean.updataPowerTimer();
             timeShow.text = GameBean.getPowerTime();
         }

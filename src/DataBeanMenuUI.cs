@@ -515,10 +515,9 @@ public class DataBeanMenuUI : MonoBehaviour
 
     void upgroudPlayer()
     {
-        // This check only blocks Count - 1. A level at Count - 2 already shows as max, but it
-        // still passes here and charges for one more step. Past that, the level + 1 reads in
-        // setPlayerInfor would run off the end of the list.
-        if (GameBean.player_Lv[GameBean.player_selectPlayerID] == GameData.DATA_PlayerBase[GameBean.player_selectPlayerID].dataPlayerLv.Count - 1)
+        // Count - 2 is the level the panel shows as max, so it is refused before anything is
+        // charged; the level + 1 reads in setPlayerInfor stay inside the list.
+        if (GameBean.player_Lv[GameBean.player_selectPlayerID] >= GameData.DATA_PlayerBase[GameBean.player_selectPlayerID].dataPlayerLv.Count - 2)
         {
             BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("已经是最高级了！");
         }
@@ -603,9 +602,8 @@ public class DataBeanMenuUI : MonoBehaviour
 
     void upgroudPet()
     {
-        // Same gate as for bears: only Count - 1 is refused. Count - 2 is the level the panel
-        // shows as max.
-        if (GameBean.player_petLv[GameBean.player_selectPetID] == GameData.DATA_PetBase[GameBean.player_selectPetID].dataPetLv.Count - 1)
+        // Same gate as for bears: Count - 2, the level the panel shows as max, is refused.
+        if (GameBean.player_petLv[GameBean.player_selectPetID] >= GameData.DATA_PetBase[GameBean.player_selectPetID].dataPetLv.Count - 2)
         {
             BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("已经是最高级了！");
         }

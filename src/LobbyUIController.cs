@@ -1233,16 +1233,22 @@ public class LobbyUIController : MonoBehaviour
         // numeric.
         for (int i = 0; i < GameData.DATA_DayMission[id].rwardType.Length; i++)
         {
+            int num = int.Parse(GameData.DATA_DayMission[id].rwardNum[i]);
             switch (int.Parse(GameData.DATA_DayMission[id].rwardType[i]))
             {
                 case 0:
+                    GameBean.player_gold += num;
                     break;
                 case 1:
+                    GameBean.player_diamond += num;
                     break;
                 case 2:
+                    GameBean.player_power += num;
                     break;
             }
         }
+        BearMainController.s_bearMainController.GameDataControllerMemory.localDataController.SaveLocalBean();
+        DayMissionController.s_dayMissionController.InitRedTip();
     }
 
     public void OpenGoldShop()

@@ -108,7 +108,7 @@ using LitJson;
 
 			// Every promotion button is hidden first, then only the buttons whose switch value is
 			// 1 are shown again.
-			if(MarketingController.Instance.isOn[(int)MarketingController.ONOFF.qqhuodong_37]==1){
+			if(MarketingController.Instance.isOn[(int)MarketingController.ONOFF.yuekaButton_37]==1){
 				b_NewZhengbasai.SetActive(true);
 			}
 

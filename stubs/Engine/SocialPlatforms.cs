@@ -1,0 +1,6 @@
+// Stand-in for the Unity engine's social platform API (UnityEngine.SocialPlatforms): only so the
+// scripts' `using` compiles; nothing in the game calls it.
+namespace UnityEngine.SocialPlatforms
+{
+    public enum TimeScope { Today, Week, AllTime }
+}
