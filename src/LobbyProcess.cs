@@ -29,6 +29,11 @@ public class LobbyProcess
 
     public IEnumerator InitLobbyUi()
     {
+        // A reload replaces the lobby that is still up.
+        if (m_lobbyUIController)
+        {
+            Object.Destroy(m_lobbyUIController.gameObject);
+        }
         GameObject obj = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Lobby/LobbyUI", typeof(GameObject)));
         obj.name = "LobbyUI";
         m_lobbyUIController = obj.GetComponent<LobbyUIController>();
@@ -40,6 +45,10 @@ public class LobbyProcess
 
     public IEnumerator InitMenuMapUi()
     {
+        if (m_menuMapController)
+        {
+            Object.Destroy(m_menuMapController.gameObject);
+        }
         GameObject obj = (GameObject)Object.Instantiate(Resources.Load("Prefabs/Lobby/MenuMap", typeof(GameObject)));
         obj.name = "MenuMap";
         m_menuMapController = obj.GetComponent<menuMapController>();

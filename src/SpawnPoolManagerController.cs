@@ -3,22 +3,23 @@ using UnityEngine;
 
 /// <summary>
 /// Pools of list rows (Prefabs/Pool/&lt;name&gt;). Rows are pooled by the name they were asked for,
-/// since a row may rename itself (ItemRenwuControl names it after its mission).
+/// since a row may rename itself (ItemRenwuControl names it after its mission); first despawned,
+/// first reused, so a rebuilt list gets its rows back in the same order.
 /// </summary>
 public class SpawnPoolManagerController : MonoBehaviour
 {
-    readonly Dictionary<string, Stack<GameObject>> m_pools = new Dictionary<string, Stack<GameObject>>();
+    readonly Dictionary<string, Queue<GameObject>> m_pools = new Dictionary<string, Queue<GameObject>>();
     readonly Dictionary<GameObject, string> m_poolNames = new Dictionary<GameObject, string>();
 
     public GameObject SpawnGameObjectByName(string name)
     {
         GameObject obj = null;
-        Stack<GameObject> pool;
+        Queue<GameObject> pool;
         if (m_pools.TryGetValue(name, out pool))
         {
             while (obj == null && pool.Count > 0)
             {
-                obj = pool.Pop();
+                obj = pool.Dequeue();
             }
         }
         if (obj == null)
@@ -46,15 +47,15 @@ public class SpawnPoolManagerController : MonoBehaviour
         }
         obj.SetActive(false);
         obj.transform.SetParent(transform);
-        Stack<GameObject> pool;
+        Queue<GameObject> pool;
         if (!m_pools.TryGetValue(name, out pool))
         {
-            pool = new Stack<GameObject>();
+            pool = new Queue<GameObject>();
             m_pools[name] = pool;
         }
         if (!pool.Contains(obj))
         {
-            pool.Push(obj);
+            pool.Enqueue(obj);
         }
     }
 }

@@ -168,19 +168,20 @@ public static class Program
             }
         }
 
-        /// <summary>A new or destroyed part of the scene shows or hides at its top object only.</summary>
+        /// <summary>A new or destroyed part of the scene shows or hides at its top object only
+        /// (a destroyed parent compares equal to null, hence ReferenceEquals).</summary>
         public void PrintChangesSince(Screen before)
         {
             foreach (GameObject go in before.order.Where(g => !shown.ContainsKey(g)))
             {
                 GameObject parent = before.parents[go];
-                if (before.shown[go] && (parent == null || shown.ContainsKey(parent))) Console.WriteLine("- " + go.name);
+                if (before.shown[go] && (ReferenceEquals(parent, null) || shown.ContainsKey(parent))) Console.WriteLine("- " + go.name);
             }
             foreach (GameObject go in order)
             {
                 bool was;
                 if (before.shown.TryGetValue(go, out was) ? was != shown[go]
-                    : shown[go] && (parents[go] == null || before.shown.ContainsKey(parents[go])))
+                    : shown[go] && (ReferenceEquals(parents[go], null) || before.shown.ContainsKey(parents[go])))
                 {
                     Console.WriteLine((shown[go] ? "+ " : "- ") + go.name);
                 }

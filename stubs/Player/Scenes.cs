@@ -128,6 +128,7 @@ public static class Scenes
             Child(lobby.playerNameList, "playerName" + i);
             Child(lobby.petNameList, "petName" + i);
         }
+        lobby.petNameList.gameObject.SetActive(false);
         ToggleGroup labelGroup = lobby.labelChoose.AddComponent<ToggleGroup>();
         Toggle labelPlayer = NewToggle(lobby.labelChoose.transform, "labelChoosePlayer", labelGroup, true);
         Toggle labelPet = NewToggle(lobby.labelChoose.transform, "labelChoosePet", labelGroup, false);
