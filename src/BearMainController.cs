@@ -21,7 +21,6 @@ public class BearMainController : MonoBehaviour
     /// <summary>Running log text that the marketing code appends to.</summary>
     public string loggerr = string.Empty;
 
-    GameObject m_module;
     PromptOptionInfomationController m_promptOptionInfomationController;
     SpawnPoolManagerController m_spawnPoolManagerController;
 
@@ -94,9 +93,9 @@ public class BearMainController : MonoBehaviour
 
     public void IniModule()
     {
-        m_module = (GameObject)Instantiate(Resources.Load("Prefabs/Module", typeof(GameObject)));
-        m_module.name = "Module";
-        m_promptOptionInfomationController = m_module.GetComponent<PromptOptionInfomationController>();
+        GameObject module = (GameObject)Instantiate(Resources.Load("Prefabs/Module", typeof(GameObject)));
+        module.name = "Module";
+        m_promptOptionInfomationController = module.GetComponent<PromptOptionInfomationController>();
 
         // The marketing switches come from the server; on failure the error goes to Init, whose
         // own defaults then stay.

@@ -186,6 +186,12 @@ public static class Scenes
         int challenges = GameData.DATA_Zhang != null ? GameData.DATA_Zhang[0][0].tzTargetID.Length : 3;
         select.challengTargets = ChallengeRows(select.challengTargets, challenges);
         select.challengTargets2 = ChallengeRows(select.challengTargets2, challenges);
+        // The level details: the plain layout (0) and the one with the recommended bear (1).
+        Transform info = select.m_levelInfoPanel.transform;
+        Under(info, select.leveInfoPan[0].transform, select.leveInfoPan[1].transform);
+        Under(select.leveInfoPan[0].transform, Array.ConvertAll(select.challengTargets, row => row.transform));
+        Under(select.leveInfoPan[1].transform, Array.ConvertAll(select.challengTargets2, row => row.transform));
+        Under(select.leveInfoPan[1].transform, go.GetComponent<TuiJieController>().TuijianPanel.transform);
 
         // The chapter maps: a node a level (named guan_<chapter>_<level>), each with lock, three
         // stars and the select animation.
