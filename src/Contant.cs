@@ -6,37 +6,20 @@ using System;
 /// </summary>
 public static class Contant {
 
-    private static string s_serverUrl = WithSlash(Environment.GetEnvironmentVariable("GAME_SERVER_URL"), "http://127.0.0.1:8765/");
-    private static string s_url = s_serverUrl;
+    public static string serverUrl = Environment.GetEnvironmentVariable("GAME_SERVER_URL") is string env && env.Length > 0 ? env : "http://127.0.0.1:8765/";
 
-    /// <summary>
-    /// Setting it also points FHttp at the new address.
-    /// </summary>
-    public static string serverUrl
+    private static string s_url;
+
+    public static void setURL(string url)
     {
-        get { return s_serverUrl; }
-        set { s_serverUrl = WithSlash(value, s_serverUrl); s_url = s_serverUrl; }
+        s_url = url;
     }
 
     /// <summary>
     /// The URL FHttp uses now.
     /// </summary>
-    public static string url
+    internal static string url
     {
-        get { return s_url; }
-    }
-
-    public static void setURL(string url)
-    {
-        s_url = WithSlash(url, s_url);
-    }
-
-    private static string WithSlash(string url, string fallback)
-    {
-        if (string.IsNullOrEmpty(url))
-        {
-            return fallback;
-        }
-        return url.EndsWith("/") ? url : url + "/";
+        get { return s_url ?? serverUrl; }
     }
 }

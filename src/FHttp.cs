@@ -11,7 +11,7 @@ public static class FHttp {
 
     private static string Get(string path)
     {
-        HttpResponseMessage response = client.GetAsync(Contant.url + path).GetAwaiter().GetResult();
+        HttpResponseMessage response = client.GetAsync(Contant.url.TrimEnd('/') + "/" + path).GetAwaiter().GetResult();
         response.EnsureSuccessStatusCode();
         return response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
     }

@@ -521,6 +521,7 @@ public class MarketingController : MonoBehaviour {
 
             Shop.Instance.showZifeiInfor(curToBuyBearId);
         }else if (id == 1) {
+            curToBuyBearId = 2;
             Shop.Instance.OpenBear3Panel(false);
         } else if(id == 2){
             bearPanel.SetActive(true);
