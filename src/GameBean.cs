@@ -51,16 +51,6 @@ public class GameBean
         return JsonMapper.ToJson(alreadyRewardEmailList);
     }
 
-    /// <summary>Seconds of real time per power point, from the game base table.</summary>
-    static int powerInterval()
-    {
-        if (GameData.DATA_Gamebase != null && GameData.DATA_Gamebase.powerTime > 0)
-        {
-            return GameData.DATA_Gamebase.powerTime;
-        }
-        return 300;
-    }
-
     /// <summary>Starts the refill clock when power falls below max; stops it at max.</summary>
     public static void setUsePowerTimer()
     {
@@ -88,7 +78,7 @@ public class GameBean
             isPowerDate = false;
             return;
         }
-        long interval = TimeSpan.TicksPerSecond * powerInterval();
+        long interval = TimeSpan.TicksPerSecond * GameData.DATA_Gamebase.powerTime;
         long points = (DateTime.Now.Ticks - powerTime) / interval;
         if (points > 0)
         {
@@ -105,7 +95,7 @@ public class GameBean
     public static string getPowerTime()
     {
         long passed = Math.Max(0, (DateTime.Now.Ticks - powerTime) / TimeSpan.TicksPerSecond);
-        int left = (int)Math.Max(0, powerInterval() - passed);
+        int left = (int)Math.Max(0, GameData.DATA_Gamebase.powerTime - passed);
         return MyTools.ConvertSecondToTime(left);
     }
 }

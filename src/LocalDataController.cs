@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using LitJson;
 using UnityEngine;
@@ -18,14 +17,7 @@ public class LocalDataController
         loaded = null;
         if (PlayerPrefs.HasKey(SaveKey))
         {
-            try
-            {
-                loaded = JsonMapper.ToObject<SaveBean>(PlayerPrefs.GetString(SaveKey));
-            }
-            catch (Exception e)
-            {
-                Debug.Log("本地存档读取失败：" + e.Message);
-            }
+            loaded = JsonMapper.ToObject<SaveBean>(PlayerPrefs.GetString(SaveKey));
         }
         isLoadFinish = 1;
     }
@@ -108,66 +100,30 @@ public class SaveBean
         return s;
     }
 
-    /// <summary>
-    /// Copies the saved values over the fresh bean. Lists are copied entry by entry up to the
-    /// shorter length, so a save made with other table sizes still loads.
-    /// </summary>
+    /// <summary>Puts the saved values in place of the fresh bean's.</summary>
     public void ApplyTo()
     {
+        GameBean.player_selectPlayerID = player_selectPlayerID;
+        GameBean.player_selectPetID = player_selectPetID;
+        GameBean.player_Lv = player_Lv;
+        GameBean.player_petLv = player_petLv;
         GameBean.player_gold = player_gold;
         GameBean.player_diamond = player_diamond;
         GameBean.player_power = player_power;
         GameBean.player_powerMax = player_powerMax;
+        GameBean.player_propNum = player_propNum;
         GameBean.isPowerDate = isPowerDate;
         GameBean.powerTime = powerTime;
-        Copy(player_Lv, GameBean.player_Lv);
-        Copy(player_petLv, GameBean.player_petLv);
-        Copy(player_propNum, GameBean.player_propNum);
-        if (player_selectPlayerID >= 0 && player_selectPlayerID < GameBean.player_Lv.Length)
-        {
-            GameBean.player_selectPlayerID = player_selectPlayerID;
-        }
-        if (player_selectPetID >= 0 && player_selectPetID < GameBean.player_petLv.Length)
-        {
-            GameBean.player_selectPetID = player_selectPetID;
-        }
-        for (int z = 0; beanZhang != null && z < beanZhang.Count && z < GameBean.beanZhang.Count; z++)
-        {
-            for (int g = 0; g < beanZhang[z].guan.Count && g < GameBean.beanZhang[z].guan.Count; g++)
-            {
-                GameBean.beanZhang[z].guan[g].state = beanZhang[z].guan[g].state;
-                Copy(beanZhang[z].guan[g].tiaozhanProgress, GameBean.beanZhang[z].guan[g].tiaozhanProgress);
-            }
-        }
-        if (zhangIndex >= 0 && zhangIndex < GameBean.beanZhang.Count && guanIndex >= 0 && guanIndex < GameBean.beanZhang[zhangIndex].guan.Count)
-        {
-            GameBean.zhangIndex = zhangIndex;
-            GameBean.guanIndex = guanIndex;
-        }
-        for (int i = 0; beanDayMission != null && i < beanDayMission.Count && i < GameBean.beanDayMission.Count; i++)
-        {
-            GameBean.beanDayMission[i] = beanDayMission[i];
-        }
-        for (int i = 0; beanChengjiu != null && i < beanChengjiu.Count && i < GameBean.beanChengjiu.Count; i++)
-        {
-            GameBean.beanChengjiu[i] = beanChengjiu[i];
-        }
+        GameBean.zhangIndex = zhangIndex;
+        GameBean.guanIndex = guanIndex;
+        GameBean.beanZhang = beanZhang;
+        GameBean.beanDayMission = beanDayMission;
+        GameBean.beanChengjiu = beanChengjiu;
         GameBean.player_isBuyBear3 = player_isBuyBear3;
         GameBean.payYuekalibao = payYuekalibao;
         GameBean.baoyueLingqu = baoyueLingqu;
         GameBean.payXinshoulibao = payXinshoulibao;
-        if (alreadyRead != null)
-        {
-            GameBean.alreadyRead = alreadyRead;
-        }
+        GameBean.alreadyRead = alreadyRead;
         GameBean.talkingDataYinDaoStep = talkingDataYinDaoStep;
-    }
-
-    static void Copy(int[] from, int[] to)
-    {
-        for (int i = 0; from != null && to != null && i < from.Length && i < to.Length; i++)
-        {
-            to[i] = from[i];
-        }
     }
 }
