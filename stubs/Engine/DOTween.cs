@@ -1,5 +1,5 @@
-// Stand-in for the DOTween tweening plug-in (DG.Tweening): the DO* shortcuts the game uses, SetEase,
-// SetDelay, OnComplete and Kill. A tween moves its value linearly (the ease is kept but not applied)
+// Stand-in for the DOTween tweening plug-in (DG.Tweening): the DO* shortcuts the game uses, SetEase
+// and OnComplete. A tween moves its value linearly (the ease is not applied)
 // over its duration in game time, advanced by EngineLoop from the frame after it was made, and
 // calls OnComplete on the frame it ends. A tween of duration 0 takes its value at once and
 // completes on the next frame. Tweens whose target was destroyed are dropped silently.
@@ -14,32 +14,20 @@ namespace DG.Tweening
 
     public enum Ease
     {
-        Unset, Linear, InSine, OutSine, InOutSine, InQuad, OutQuad, InOutQuad, InCubic, OutCubic, InOutCubic,
-        InQuart, OutQuart, InOutQuart, InExpo, OutExpo, InOutExpo, InElastic, OutElastic, InOutElastic,
-        InBack, OutBack, InOutBack, InBounce, OutBounce, InOutBounce
+        InOutQuad, InBack, OutBack, InOutBack, OutBounce
     }
 
-    public abstract class Tween
+    public abstract class Tweener
     {
-        internal Ease ease = Ease.OutQuad;
-        internal float duration, delay, elapsed;
+        internal float duration, elapsed;
         internal TweenCallback onComplete;
         internal UnityEngine.Object target;
         internal int createdFrame;
-        internal bool started, killed;
+        internal bool started;
 
         internal abstract void Begin();
         internal abstract void Apply(float t);
-
-        public void Kill(bool complete = false)
-        {
-            if (killed) return;
-            killed = true;
-            if (complete) { Apply(1f); if (onComplete != null) onComplete(); }
-        }
     }
-
-    public abstract class Tweener : Tween { }
 
     sealed class Tweener<T> : Tweener
     {
@@ -52,14 +40,13 @@ namespace DG.Tweening
 
     public static class TweenSettingsExtensions
     {
-        public static T SetEase<T>(this T t, Ease ease) where T : Tween { t.ease = ease; return t; }
-        public static T SetDelay<T>(this T t, float delay) where T : Tween { t.delay = delay; return t; }
-        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+        public static T SetEase<T>(this T t, Ease ease) where T : Tweener { return t; }
+        public static T OnComplete<T>(this T t, TweenCallback action) where T : Tweener { t.onComplete = action; return t; }
     }
 
     static class TweenRunner
     {
-        static readonly List<Tween> tweens = new List<Tween>();
+        static readonly List<Tweener> tweens = new List<Tweener>();
 
         internal static Tweener Add<T>(UnityEngine.Object target, Func<T> get, Action<T> set, Func<T, T, float, T> lerp, T end, float duration)
         {
@@ -73,13 +60,12 @@ namespace DG.Tweening
 
         internal static void Advance(float dt, int frame)
         {
-            foreach (Tween tw in tweens.ToArray())
+            foreach (Tweener tw in tweens.ToArray())
             {
-                if (tw.killed || (!ReferenceEquals(tw.target, null) && tw.target == null)) { tweens.Remove(tw); continue; }
+                if (!ReferenceEquals(tw.target, null) && tw.target == null) { tweens.Remove(tw); continue; }
                 if (tw.createdFrame >= frame) continue;
                 tw.elapsed += dt;
-                float run = tw.elapsed - tw.delay;
-                if (run < 0f && tw.duration > 0f) continue;
+                float run = tw.elapsed;
                 try
                 {
                     if (!tw.started) { tw.started = true; tw.Begin(); }
@@ -87,7 +73,6 @@ namespace DG.Tweening
                     if (tw.duration > 0f) tw.Apply(done ? 1f : run / tw.duration);
                     if (!done) continue;
                     tweens.Remove(tw);
-                    tw.killed = true;
                     if (tw.onComplete != null) tw.onComplete();
                 }
                 catch (Exception e)
@@ -108,11 +93,7 @@ namespace DG.Tweening
         {
             return TweenRunner.Add(target, () => target.localScale, v => target.localScale = v, V3, endValue, duration);
         }
-        public static Tweener DOScale(this Transform target, float endValue, float duration)
-        {
-            return DOScale(target, new Vector3(endValue, endValue, endValue), duration);
-        }
-        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration, bool snapping = false)
+        public static Tweener DOLocalMoveY(this Transform target, float endValue, float duration)
         {
             return TweenRunner.Add(target, () => target.localPosition.y,
                 v => target.localPosition = new Vector3(target.localPosition.x, v, target.localPosition.z), F, endValue, duration);

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop (UnityEngine): Time, coroutines and their yield
 // instructions, AsyncOperation, and EngineLoop (stand-in only), which runs frames at a fixed step:
-// Start, Update, coroutines, Invoke timers, tweens, LateUpdate, scene loads, delayed Destroy,
+// Start, Update, coroutines, Invoke timers, tweens, scene loads, delayed Destroy,
 // end-of-frame waits. Exceptions thrown by game code in the loop are logged, as the engine does.
 using System;
 using System.Collections;
@@ -11,29 +11,23 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double now, realNow;
-        public static float time { get { return (float)now; } }
-        public static float deltaTime { get; internal set; }
-        public static float unscaledDeltaTime { get { return EngineLoop.FrameTime; } }
+        internal static double now;
         public static float timeScale { get; set; } = 1f;
-        public static float realtimeSinceStartup { get { return (float)realNow; } }
         public static int frameCount { get; internal set; }
     }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
+    public sealed class WaitForEndOfFrame { }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour owner;
-        internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object wait;
         internal double resumeAt;
         internal int yieldFrame;
@@ -41,7 +35,7 @@ namespace UnityEngine
         internal Coroutine() { }
     }
 
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal Action build;
         public float progress { get; internal set; }
@@ -87,28 +81,25 @@ namespace UnityEngine
             liveObjects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear();
             destroys.Clear(); loads.Clear(); Errors.Clear();
             DG.Tweening.TweenRunner.Clear();
-            Time.now = 0; Time.realNow = 0; Time.deltaTime = 0; Time.frameCount = 0; Time.timeScale = 1f;
+            Time.now = 0; Time.frameCount = 0; Time.timeScale = 1f;
         }
 
         static void Frame()
         {
             float dt = FrameTime * Time.timeScale;
-            Time.deltaTime = dt;
             Time.now += dt;
-            Time.realNow += FrameTime;
             Time.frameCount++;
             int frame = Time.frameCount;
 
             MonoBehaviour[] snapshot = behaviours.ToArray();
             foreach (MonoBehaviour mb in snapshot)
             {
-                if (mb.started || !Alive(mb) || !mb.isActiveAndEnabled) continue;
+                if (mb.started || !Alive(mb) || !mb.gameObject.activeInHierarchy) continue;
                 mb.started = true;
-                object r = CallLife(mb, "Start");
-                if (r is IEnumerator) mb.StartCoroutine((IEnumerator)r);
+                CallLife(mb, "Start");
             }
             foreach (MonoBehaviour mb in snapshot)
-                if (mb.started && Alive(mb) && mb.isActiveAndEnabled) CallLife(mb, "Update");
+                if (mb.started && Alive(mb) && mb.gameObject.activeInHierarchy) CallLife(mb, "Update");
 
             foreach (Coroutine co in coroutines.ToArray())
                 if (!co.done && !(co.wait is WaitForEndOfFrame) && Ready(co, frame)) Step(co);
@@ -116,15 +107,12 @@ namespace UnityEngine
             foreach (InvokeTimer it in invokes.ToArray())
             {
                 if (!invokes.Contains(it) || Time.now + Eps < it.due) continue;
-                if (it.repeat > 0) it.due += it.repeat; else invokes.Remove(it);
-                if (!Alive(it.owner)) { invokes.Remove(it); continue; }
+                invokes.Remove(it);
+                if (!Alive(it.owner)) continue;
                 Call(it.owner, it.method, it.owner.GetType().Name + "." + it.method.Name);
             }
 
             DG.Tweening.TweenRunner.Advance(dt, frame);
-
-            foreach (MonoBehaviour mb in snapshot)
-                if (mb.started && Alive(mb) && mb.isActiveAndEnabled) CallLife(mb, "LateUpdate");
 
             foreach (AsyncOperation op in loads.ToArray())
             {
@@ -155,7 +143,7 @@ namespace UnityEngine
         {
             behaviours.Add(mb);
             CallLife(mb, "Awake");
-            if (mb.isActiveAndEnabled && !mb.destroyed) CallLife(mb, "OnEnable");
+            if (mb.gameObject.activeInHierarchy && !mb.destroyed) CallLife(mb, "OnEnable");
         }
         internal static void Unregister(MonoBehaviour mb)
         {
@@ -164,17 +152,16 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, mb)) c.done = true;
         }
 
-        internal static object CallLife(MonoBehaviour mb, string name)
+        internal static void CallLife(MonoBehaviour mb, string name)
         {
             MethodInfo m = FindMethod(mb.GetType(), name);
-            return m == null ? null : Call(mb, m, mb.GetType().Name + "." + name);
+            if (m != null) Call(mb, m, mb.GetType().Name + "." + name);
         }
-        static object Call(MonoBehaviour mb, MethodInfo m, string what)
+        static void Call(MonoBehaviour mb, MethodInfo m, string what)
         {
-            try { return m.Invoke(mb, null); }
+            try { m.Invoke(mb, null); }
             catch (TargetInvocationException e) { Report(e.InnerException ?? e, what); }
             catch (Exception e) { Report(e, what); }
-            return null;
         }
         // One line: the exception and the first frame of game code it passed through.
         internal static void Report(Exception e, string what)
@@ -221,15 +208,10 @@ namespace UnityEngine
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
-            Coroutine co = new Coroutine { owner = owner };
-            co.stack.Push(routine);
+            Coroutine co = new Coroutine { owner = owner, routine = routine };
             coroutines.Add(co);
             Step(co);
             return co;
-        }
-        internal static void StopCoroutines(MonoBehaviour owner)
-        {
-            foreach (Coroutine c in coroutines) if (ReferenceEquals(c.owner, owner)) c.done = true;
         }
         static bool Runnable(Coroutine co) { return Alive(co.owner) && co.owner.gameObject.activeInHierarchy; }
         static bool Ready(Coroutine co, int frame)
@@ -238,44 +220,32 @@ namespace UnityEngine
             if (!co.owner.gameObject.activeInHierarchy) return false;
             if (co.wait is WaitForSeconds) return Time.now + Eps >= co.resumeAt;
             if (co.wait is AsyncOperation) return ((AsyncOperation)co.wait).isDone;
-            if (co.wait is Coroutine) return ((Coroutine)co.wait).done;
             return frame > co.yieldFrame;
         }
         static void Step(Coroutine co)
         {
-            while (co.stack.Count > 0)
-            {
-                IEnumerator top = co.stack.Peek();
-                bool moved;
-                try { moved = top.MoveNext(); }
-                catch (Exception e) { Report(e, "coroutine of " + co.owner.GetType().Name); co.done = true; return; }
-                if (!moved) { co.stack.Pop(); continue; }
-                object y = top.Current;
-                if (y is IEnumerator) { co.stack.Push((IEnumerator)y); continue; }
-                co.wait = y;
-                co.yieldFrame = Time.frameCount;
-                if (y is WaitForSeconds) co.resumeAt = Time.now + ((WaitForSeconds)y).seconds;
-                return;
-            }
-            co.done = true;
+            bool moved;
+            try { moved = co.routine.MoveNext(); }
+            catch (Exception e) { Report(e, "coroutine of " + co.owner.GetType().Name); co.done = true; return; }
+            if (!moved) { co.done = true; return; }
+            object y = co.routine.Current;
+            co.wait = y;
+            co.yieldFrame = Time.frameCount;
+            if (y is WaitForSeconds) co.resumeAt = Time.now + ((WaitForSeconds)y).seconds;
         }
 
         // ---- Invoke ----
-        sealed class InvokeTimer { public MonoBehaviour owner; public MethodInfo method; public double due; public double repeat; }
+        sealed class InvokeTimer { public MonoBehaviour owner; public MethodInfo method; public double due; }
 
-        internal static void AddInvoke(MonoBehaviour owner, string name, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour owner, string name, float delay)
         {
             MethodInfo m = FindMethod(owner.GetType(), name);
             if (m == null) { Debug.LogError("Trying to Invoke method: " + owner.GetType().Name + "." + name + " couldn't be called."); return; }
-            invokes.Add(new InvokeTimer { owner = owner, method = m, due = Time.now + Math.Max(0f, delay), repeat = repeat });
+            invokes.Add(new InvokeTimer { owner = owner, method = m, due = Time.now + Math.Max(0f, delay) });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string name)
         {
-            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && (name == null || i.method.Name == name));
-        }
-        internal static bool IsInvoking(MonoBehaviour owner, string name)
-        {
-            return invokes.Exists(i => ReferenceEquals(i.owner, owner) && (name == null || i.method.Name == name));
+            invokes.RemoveAll(i => ReferenceEquals(i.owner, owner) && i.method.Name == name);
         }
 
         internal static void DestroyLater(Object obj, float delay) { destroys.Add(new KeyValuePair<Object, double>(obj, Time.now + delay)); }

@@ -2,7 +2,6 @@
 // Dictionary<string, object>, arrays List<object>, integers long, other numbers double; strings,
 // bools and null as they are. Deserialize returns null for null, empty or malformed text.
 using System.Collections.Generic;
-using System.Text.Encodings.Web;
 using System.Text.Json;
 
 namespace MiniJSON
@@ -39,11 +38,6 @@ namespace MiniJSON
                 case JsonValueKind.False: return false;
                 default: return null;
             }
-        }
-
-        public static string Serialize(object obj)
-        {
-            return JsonSerializer.Serialize(obj, new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping });
         }
     }
 }

@@ -1,5 +1,5 @@
-// Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, Component,
-// Behaviour and MonoBehaviour, with the blank-scene rule and structural copies for Instantiate.
+// Stand-in for the Unity engine's object model (UnityEngine): Object, GameObject, Component
+// and MonoBehaviour, with the blank-scene rule and structural copies for Instantiate.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -34,9 +34,7 @@ namespace UnityEngine
             if (ReferenceEquals(original, null)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject prefab = original as GameObject;
             if (prefab != null && prefab.build != null) return prefab.build();
-            if (prefab != null) return GameObject.Copy(prefab, null);
-            Component comp = original as Component;
-            if (comp != null) return GameObject.Copy(comp.gameObject, comp);
+            if (prefab != null) return GameObject.Copy(prefab);
             Object copy = original.Shallow();
             copy.destroyed = false;
             copy.name = original.name + "(Clone)";
@@ -57,10 +55,9 @@ namespace UnityEngine
             GameObject go = obj as GameObject;
             if (go != null) { go.DestroyTree(); return; }
             Component c = obj as Component;
-            if (c != null && !(c is Transform)) { c.gameObject.DestroyComponent(c, c.gameObject.activeInHierarchy); return; }
+            if (c != null && !(c is Transform)) { c.gameObject.DestroyComponent(c); return; }
             if (c == null) obj.destroyed = true;
         }
-        public static void DontDestroyOnLoad(Object target) { }
 
         public static T[] FindObjectsOfType<T>() where T : Object
         {
@@ -68,7 +65,6 @@ namespace UnityEngine
             foreach (GameObject go in EngineLoop.liveObjects)
             {
                 if (go.destroyed || !go.activeInHierarchy) continue;
-                if (go is T) found.Add(go as T);
                 foreach (Component c in go.components) if (c is T) found.Add(c as T);
             }
             return found.ToArray();
@@ -87,12 +83,7 @@ namespace UnityEngine
         bool m_active = true;
         readonly RectTransform m_transform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name, true)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool live)
         {
             this.name = name;
@@ -120,19 +111,18 @@ namespace UnityEngine
             if (m_active == value) return;
             bool was = activeInHierarchy;
             m_active = value;
-            if (was != activeInHierarchy) NotifyActive(this, !was);
+            if (!was && activeInHierarchy) NotifyActive(this);
         }
-        internal void SetActiveRaw(bool value) { m_active = value; }
 
-        static void NotifyActive(GameObject go, bool nowActive)
+        static void NotifyActive(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
             {
                 MonoBehaviour mb = c as MonoBehaviour;
-                if (mb != null && mb.enabled && !mb.destroyed) EngineLoop.CallLife(mb, nowActive ? "OnEnable" : "OnDisable");
+                if (mb != null && !mb.destroyed) EngineLoop.CallLife(mb, "OnEnable");
             }
             foreach (Transform child in go.m_transform.children.ToArray())
-                if (child.gameObject.activeSelf) NotifyActive(child.gameObject, nowActive);
+                if (child.gameObject.activeSelf) NotifyActive(child.gameObject);
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -160,47 +150,11 @@ namespace UnityEngine
             if (!destroyed && build == null && EngineLoop.IsAutoAdded(type)) return AddComponent(type);
             return null;
         }
-        public bool TryGetComponent<T>(out T component)
-        {
-            foreach (Component c in components) if (c is T) { component = (T)(object)c; return true; }
-            component = default(T);
-            return false;
-        }
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
             foreach (Component c in components) if (c is T) list.Add((T)(object)c);
             return list.ToArray();
-        }
-        public T GetComponentInChildren<T>()
-        {
-            T[] all = GetComponentsInChildren<T>(false);
-            return all.Length > 0 ? all[0] : default(T);
-        }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
-        {
-            List<T> list = new List<T>();
-            Collect(this, includeInactive, list);
-            return list.ToArray();
-        }
-        static void Collect<T>(GameObject go, bool includeInactive, List<T> list)
-        {
-            if (!includeInactive && !go.activeInHierarchy) return;
-            foreach (Component c in go.components) if (c is T) list.Add((T)(object)c);
-            foreach (Transform child in go.m_transform.children) Collect(child.gameObject, includeInactive, list);
-        }
-
-        public static GameObject Find(string name)
-        {
-            string[] parts = name.Trim('/').Split(new[] { '/' }, 2);
-            foreach (GameObject go in EngineLoop.liveObjects)
-            {
-                if (go.destroyed || go.name != parts[0] || !go.activeInHierarchy) continue;
-                if (parts.Length == 1) return go;
-                Transform t = go.transform.Find(parts[1]);
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
-            }
-            return null;
         }
 
         // ---- the blank scene: engine-typed public fields left null get a blank child or asset ----
@@ -234,30 +188,24 @@ namespace UnityEngine
         internal void DestroyTree()
         {
             if (destroyed) return;
-            bool wasActive = activeInHierarchy;
             foreach (Transform child in m_transform.children.ToArray()) child.gameObject.DestroyTree();
-            foreach (Component c in components.ToArray()) if (!(c is Transform)) DestroyComponent(c, wasActive);
+            foreach (Component c in components.ToArray()) if (!(c is Transform)) DestroyComponent(c);
             m_transform.SetParentRaw(null);
             m_transform.destroyed = true;
             destroyed = true;
             EngineLoop.liveObjects.Remove(this);
         }
-        internal void DestroyComponent(Component c, bool wasActive)
+        internal void DestroyComponent(Component c)
         {
             if (c.destroyed) return;
             MonoBehaviour mb = c as MonoBehaviour;
-            if (mb != null)
-            {
-                if (wasActive && mb.enabled) EngineLoop.CallLife(mb, "OnDisable");
-                EngineLoop.CallLife(mb, "OnDestroy");
-                EngineLoop.Unregister(mb);
-            }
+            if (mb != null) EngineLoop.Unregister(mb);
             c.destroyed = true;
             components.Remove(c);
         }
 
         // ---- structural copy (Instantiate of a live object) ----
-        internal static Object Copy(GameObject root, Component wanted)
+        internal static Object Copy(GameObject root)
         {
             Dictionary<Object, Object> map = new Dictionary<Object, Object>();
             List<Component> made = new List<Component>();
@@ -272,7 +220,7 @@ namespace UnityEngine
                 MonoBehaviour mb = c as MonoBehaviour;
                 if (mb != null && !mb.destroyed) EngineLoop.Register(mb);
             }
-            return wanted == null ? copy : (Object)map[wanted];
+            return copy;
         }
         static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map, List<Component> made)
         {
@@ -348,47 +296,19 @@ namespace UnityEngine
             set { if (ReferenceEquals(gameObject, null)) base.name = value; else gameObject.name = value; }
         }
         public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return gameObject.GetComponent(type); }
-        public bool TryGetComponent<T>(out T component) { return gameObject.TryGetComponent(out component); }
-        public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-        public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
 
         internal virtual void ResetState() { destroyed = false; }
         internal virtual void OnCloned() { }
     }
 
-    public abstract class Behaviour : Component
-    {
-        bool m_enabled = true;
-        public bool enabled
-        {
-            get { return m_enabled; }
-            set
-            {
-                if (m_enabled == value) return;
-                m_enabled = value;
-                MonoBehaviour mb = this as MonoBehaviour;
-                if (mb != null && gameObject != null && gameObject.activeInHierarchy && !destroyed)
-                    EngineLoop.CallLife(mb, value ? "OnEnable" : "OnDisable");
-            }
-        }
-        public bool isActiveAndEnabled { get { return m_enabled && gameObject != null && gameObject.activeInHierarchy; } }
-    }
-
-    public class MonoBehaviour : Behaviour
+    public class MonoBehaviour : Component
     {
         internal bool started;
         internal override void ResetState() { base.ResetState(); started = false; }
 
         public Coroutine StartCoroutine(IEnumerator routine) { return EngineLoop.StartCoroutine(this, routine); }
-        public void StopAllCoroutines() { EngineLoop.StopCoroutines(this); }
-        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time, -1f); }
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { EngineLoop.AddInvoke(this, methodName, time, repeatRate); }
-        public void CancelInvoke() { EngineLoop.CancelInvoke(this, null); }
+        public void Invoke(string methodName, float time) { EngineLoop.AddInvoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { EngineLoop.CancelInvoke(this, methodName); }
-        public bool IsInvoking() { return EngineLoop.IsInvoking(this, null); }
-        public bool IsInvoking(string methodName) { return EngineLoop.IsInvoking(this, methodName); }
         public static void print(object message) { Debug.Log(message); }
     }
 }

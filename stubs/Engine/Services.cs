@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's services (UnityEngine): Debug (lines to standard output),
 // Input, Application (platform, additive scene loads of registered scenes), Resources (registered
-// prefabs, data tables read from Resources/<path>.json beside the program, blank art) and
+// prefabs, data tables read from Resources/<path>.json beside the program) and
 // PlayerPrefs (a JSON file).
 using System;
 using System.Collections.Generic;
@@ -25,7 +25,7 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position) { mouse = position; }
     }
 
-    public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+    public enum RuntimePlatform { Android }
 
     public static class Application
     {
@@ -58,21 +58,17 @@ namespace UnityEngine
             prefabs[path] = new GameObject(name, false) { build = build };
         }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
         public static Object Load(string path, Type systemTypeInstance)
         {
             GameObject prefab;
             if (prefabs.TryGetValue(path, out prefab) && systemTypeInstance.IsAssignableFrom(typeof(GameObject))) return prefab;
             string name = path.Substring(path.LastIndexOf('/') + 1);
-            if (systemTypeInstance == typeof(TextAsset) || systemTypeInstance == typeof(Object))
+            if (systemTypeInstance == typeof(TextAsset))
             {
                 string file = Path.Combine(AppContext.BaseDirectory, "Resources", path + ".json");
                 if (File.Exists(file)) return new TextAsset(File.ReadAllText(file)) { name = name };
             }
-            if (systemTypeInstance == typeof(Sprite)) return new Sprite { name = name };
-            if (systemTypeInstance == typeof(AudioClip)) return new AudioClip { name = name };
-            if (systemTypeInstance == typeof(Material)) return new Material { name = name };
             return null;
         }
     }
@@ -82,7 +78,6 @@ namespace UnityEngine
         sealed class Store
         {
             public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
-            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
             public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
         }
 
@@ -118,22 +113,17 @@ namespace UnityEngine
             }
         }
 
-        static void Remove(string key) { Data.ints.Remove(key); Data.floats.Remove(key); Data.strings.Remove(key); }
+        static void Remove(string key) { Data.ints.Remove(key); Data.strings.Remove(key); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { int v; return Data.ints.TryGetValue(key, out v) ? v : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { float v; return Data.floats.TryGetValue(key, out v) ? v : defaultValue; }
         public static string GetString(string key) { return GetString(key, string.Empty); }
         public static string GetString(string key, string defaultValue) { string v; return Data.strings.TryGetValue(key, out v) ? v : defaultValue; }
 
         // Every change is written at once, so a run that ends without Save keeps it too.
         public static void SetInt(string key, int value) { Remove(key); Data.ints[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Remove(key); Data.floats[key] = value; Save(); }
         public static void SetString(string key, string value) { Remove(key); Data.strings[key] = value ?? string.Empty; Save(); }
 
-        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Remove(key); Save(); }
+        public static bool HasKey(string key) { return Data.ints.ContainsKey(key) || Data.strings.ContainsKey(key); }
         public static void DeleteAll() { store = new Store(); Save(); }
 
         public static void Save()

@@ -2,5 +2,5 @@
 // scripts' `using` compiles; nothing in the game calls it.
 namespace UnityEngine.SocialPlatforms
 {
-    public enum TimeScope { Today, Week, AllTime }
+    internal enum TimeScope { }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the TalkingData game analytics SDK (TalkingData): events and missions are written as
+// Stand-in for the TalkingData game analytics SDK (TalkingData): events are written as
 // one Debug.Log line each; nothing is sent anywhere.
 using System.Collections.Generic;
 using System.Linq;
@@ -13,11 +13,5 @@ namespace TalkingData
             string fields = data == null ? string.Empty : string.Join(", ", data.Select(kv => kv.Key + "=" + kv.Value));
             Debug.Log("TalkingData event " + eventId + " {" + fields + "}");
         }
-    }
-
-    public static class TDGAMission
-    {
-        public static void OnBegin(string missionId) { Debug.Log("TalkingData mission begin " + missionId); }
-        public static void OnCompleted(string missionId) { Debug.Log("TalkingData mission completed " + missionId); }
     }
 }

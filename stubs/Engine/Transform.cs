@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's Transform and RectTransform (UnityEngine): the object tree,
 // local position/rotation/scale, and anchoredPosition/sizeDelta. World position is the sum of the
 // local positions up the tree (parent rotation and scale are not applied to positions).
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal readonly List<Transform> children = new List<Transform>();
         Transform m_parent;
@@ -39,7 +38,6 @@ namespace UnityEngine
 
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
         public Transform Find(string path)
         {
@@ -63,11 +61,6 @@ namespace UnityEngine
         {
             get { return m_parent == null ? localRotation : m_parent.rotation * localRotation; }
             set { localRotation = m_parent == null ? value : Quaternion.Inverse(m_parent.rotation) * value; }
-        }
-        public Vector3 eulerAngles
-        {
-            get { return rotation.eulerAngles; }
-            set { rotation = Quaternion.Euler(value); }
         }
 
         public void LookAt(Transform target)

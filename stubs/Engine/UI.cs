@@ -1,28 +1,16 @@
 // Stand-in for the Unity engine's UI and events (UnityEngine.UI, UnityEngine.Events): widgets hold
 // their state; Toggle.isOn fires onValueChanged when it changes and toggles in one ToggleGroup
-// switch each other off; Button.onClick is invoked by whoever plays the tap.
+// switch each other off.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        readonly List<UnityAction> listeners = new List<UnityAction>();
-        public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
-        public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
-    }
 
     public class UnityEvent<T0>
     {
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-        public void RemoveAllListeners() { listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }
@@ -31,7 +19,7 @@ namespace UnityEngine.UI
 {
     using UnityEngine.Events;
 
-    public abstract class Graphic : Behaviour
+    public abstract class Graphic : Component
     {
         public Color color { get; set; } = Color.white;
         public RectTransform rectTransform { get { return (RectTransform)transform; } }
@@ -52,30 +40,18 @@ namespace UnityEngine.UI
         public float lineSpacing { get; set; } = 1f;
     }
 
-    public abstract class Selectable : Behaviour
-    {
-        public bool interactable { get; set; } = true;
-    }
-
-    public class Button : Selectable
-    {
-        public class ButtonClickedEvent : UnityEvent { }
-        public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();
-        internal override void OnCloned() { onClick = new ButtonClickedEvent(); }
-    }
-
-    public class Slider : Selectable
+    public class Slider : Component
     {
         float m_value;
+        public bool interactable { get; set; } = true;
         public float minValue { get; set; }
         public float maxValue { get; set; } = 1f;
         public float value { get { return m_value; } set { m_value = Mathf.Clamp(value, minValue, maxValue); } }
     }
 
-    public class Toggle : Selectable
+    public class Toggle : Component
     {
-        public class ToggleEvent : UnityEvent<bool> { }
-        public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
+        public UnityEvent<bool> onValueChanged { get; set; } = new UnityEvent<bool>();
 
         bool m_isOn;
         ToggleGroup m_group;
@@ -107,31 +83,28 @@ namespace UnityEngine.UI
 
         internal override void OnCloned()
         {
-            onValueChanged = new ToggleEvent();
+            onValueChanged = new UnityEvent<bool>();
             if (m_group != null && !m_group.toggles.Contains(this)) m_group.toggles.Add(this);
         }
     }
 
-    public class ToggleGroup : Behaviour
+    public class ToggleGroup : Component
     {
         internal List<Toggle> toggles = new List<Toggle>();
-        public bool allowSwitchOff { get; set; }
     }
 
-    public class InputField : Selectable
+    public class InputField : Component
     {
         string m_text = string.Empty;
         public string text { get { return m_text; } set { m_text = value ?? string.Empty; } }
     }
 
-    public class ScrollRect : Behaviour
+    public class ScrollRect : Component
     {
-        public float horizontalNormalizedPosition { get; set; }
         public float verticalNormalizedPosition { get; set; } = 1f;
         public Vector2 normalizedPosition
         {
-            get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
-            set { horizontalNormalizedPosition = value.x; verticalNormalizedPosition = value.y; }
+            set { verticalNormalizedPosition = value.y; }
         }
     }
 }
