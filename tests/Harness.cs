@@ -72,6 +72,13 @@ public static class Harness
         Assert.Empty(EngineLoop.Errors);
     }
 
+    /// <summary>Switches on the index-th toggle under that object, as a tap would.</summary>
+    public static void Tap(Transform toggles, int index)
+    {
+        toggles.GetChild(index).GetComponent<UnityEngine.UI.Toggle>().isOn = true;
+        Run(1);
+    }
+
     public static string Prompt()
     {
         return Find<PromptOptionInfomationController>().m_promptText.text;

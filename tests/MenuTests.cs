@@ -7,12 +7,6 @@ public class MenuTests
 {
     static DataBeanMenuUI Panel { get { return DataBeanMenuUI.Instance; } }
 
-    static void Tap(Transform toggles, int index)
-    {
-        toggles.GetChild(index).GetComponent<Toggle>().isOn = true;
-        Harness.Run(1);
-    }
-
     static T Row<T>(GameObject grid, string name) where T : Component
     {
         return grid.transform.Find(name).GetComponent<T>();
@@ -30,7 +24,7 @@ public class MenuTests
         Assert.Equal("200", Panel.upgroud_gold.text);
         Assert.True(Panel.unlockPlane.activeSelf);
 
-        Tap(lobby.labelPlayer, 3);
+        Harness.Tap(lobby.labelPlayer, 3);
         Assert.Equal(3, GameBean.player_selectPlayerID);
         Assert.True(Panel.lockPlane.activeSelf);
         Assert.False(Panel.unlockPlane.activeSelf);
@@ -47,7 +41,7 @@ public class MenuTests
         Assert.Equal(4, GameBean.player_selectPlayerID);
         Assert.True(lobby.labelPlayer.GetChild(4).GetComponent<Toggle>().isOn);
 
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         Assert.True(lobby.petNameList.gameObject.activeSelf);
         Assert.False(lobby.playerNameList.gameObject.activeSelf);
         Assert.Equal("1/11", Panel.pet_lv.text);
@@ -57,7 +51,7 @@ public class MenuTests
         Assert.Equal(4, GameBean.player_selectPetID);
         Assert.True(Panel.lockPlane.activeSelf);
         Assert.Equal("800", Panel.unlockPrice.text);
-        Tap(lobby.labelPet, 2);
+        Harness.Tap(lobby.labelPet, 2);
         Assert.Equal(2, GameBean.player_selectPetID);
         Assert.Equal("300", Panel.unlockPrice.text);
         Assert.True(lobby.m_petZhuazi[2].gameObject.activeSelf);
@@ -81,7 +75,7 @@ public class MenuTests
         Assert.Equal(0, bear.childCount);
         Assert.Contains("\"player_gold\":800", PlayerPrefs.GetString("GameBean"));
 
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         Panel.upgroud();
         Harness.Run(1);
         Assert.Equal(30, GameBean.player_diamond);
@@ -110,7 +104,7 @@ public class MenuTests
         Assert.Equal(10, GameBean.player_Lv[0]);
         Assert.Equal(9000, GameBean.player_gold);
 
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         GameBean.player_diamond = 2000;
         for (int i = 0; i < 11; i++)
         {
@@ -136,7 +130,7 @@ public class MenuTests
         Assert.Equal(0, GameBean.player_Lv[0]);
         Assert.Equal(0, GameBean.beanDayMission[3].state);
 
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         GameBean.player_diamond = 19;
         Panel.upgroud();
         Harness.Run(1);
@@ -277,8 +271,8 @@ public class MenuTests
     {
         LobbyUIController lobby = Harness.Menu();
         Panel.upgroud();
-        Tap(lobby.labelPlayer, 3);
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelPlayer, 3);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         Panel.upgroud();
         Harness.Run(1);
 

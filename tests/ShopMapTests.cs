@@ -9,12 +9,6 @@ public class ShopMapTests
 {
     static MarketingController Mc { get { return MarketingController.Instance; } }
 
-    static void Tap(Transform toggles, int index)
-    {
-        toggles.GetChild(index).GetComponent<Toggle>().isOn = true;
-        Harness.Run(0.5f);
-    }
-
     /// <summary>The lines the game logged while doing it (billing logs "onBilling id").</summary>
     static string[] Log(Action action)
     {
@@ -61,7 +55,7 @@ public class ShopMapTests
         // Another channel (leTu, 8) picks its own price list; the panels show it.
         Mc.Init("{\"code\":0,\"object\":\"0,1,1,1,1,1,1,0,1\"}");
         Assert.Same(SDKControl.price_letu, SDKControl.curprice);
-        Tap(lobby.labelPlayer, 1);
+        Harness.Tap(lobby.labelPlayer, 1);
         DataBeanMenuUI.Instance.unlock();
         Harness.Run(0.5f);
         Assert.True(Mc.bearPanel.activeSelf);
@@ -95,7 +89,7 @@ public class ShopMapTests
         LobbyUIController lobby = Harness.Menu();
         Shop shop = Shop.Instance;
         // bear 1: bear panel, billing id 0
-        Tap(lobby.labelPlayer, 1);
+        Harness.Tap(lobby.labelPlayer, 1);
         DataBeanMenuUI.Instance.unlock();
         Assert.True(Mc.bearPanel.activeSelf);
         Assert.Equal("资费：6元", Mc.t_priceBear.text);
@@ -103,7 +97,7 @@ public class ShopMapTests
         Assert.Equal(-1, GameBean.player_Lv[1]);
         Mc.CloseBearPanel();
         // bear 2: VIP panel, billing id 3
-        Tap(lobby.labelPlayer, 2);
+        Harness.Tap(lobby.labelPlayer, 2);
         DataBeanMenuUI.Instance.unlock();
         Assert.True(shop.bear3Panel.activeSelf);
         Assert.Equal("资费：20元", shop.bear3Price.text);
@@ -111,13 +105,13 @@ public class ShopMapTests
         Assert.Equal(-1, GameBean.player_Lv[2]);
         Mc.CloseBear3Panel();
         // bear 3: bear panel, billing id 1
-        Tap(lobby.labelPlayer, 3);
+        Harness.Tap(lobby.labelPlayer, 3);
         DataBeanMenuUI.Instance.unlock();
         Assert.Equal("资费：10元", Mc.t_priceBear.text);
         Assert.Contains("onBilling 1", Log(Mc.BuyBear));
         Mc.CloseBearPanel();
         // bear 4: bear panel, billing id 13
-        Tap(lobby.labelPlayer, 4);
+        Harness.Tap(lobby.labelPlayer, 4);
         DataBeanMenuUI.Instance.unlock();
         Assert.Equal("29元", Mc.t_priceBear.text);
         Assert.Contains("onBilling 13", Log(Mc.BuyBear));
@@ -171,8 +165,8 @@ public class ShopMapTests
         Text price = Mc.petPanel.transform.GetChild(Mc.petPanel.transform.childCount - 1).GetComponent<Text>();
         Assert.Equal("5000金币", price.text);
         Mc.ClosePetPanel();
-        Tap(lobby.labelChoose.transform, 1);
-        Tap(lobby.labelPet, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelPet, 1);
         Assert.True(DataBeanMenuUI.Instance.lockPlane.activeSelf);
         Assert.Equal("5000", DataBeanMenuUI.Instance.unlockPrice.text);
 
@@ -190,21 +184,21 @@ public class ShopMapTests
     public void PetShortOfCurrencyOpensShop_UnreleasedPetPrompts_NothingCharged()
     {
         LobbyUIController lobby = Harness.Menu();
-        Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelChoose.transform, 1);
         // pet 1: 5000 gold, we have 1000
-        Tap(lobby.labelPet, 1);
+        Harness.Tap(lobby.labelPet, 1);
         DataBeanMenuUI.Instance.unlock();
         Harness.Run(0.5f);
         Assert.Equal("金币不足！", Harness.Prompt());
         Assert.True(Shop.Instance.goldShop2.activeSelf);
         // pet 2: 300 diamonds, we have 50
-        Tap(lobby.labelPet, 2);
+        Harness.Tap(lobby.labelPet, 2);
         DataBeanMenuUI.Instance.unlock();
         Harness.Run(0.5f);
         Assert.Equal("钻石不足！", Harness.Prompt());
         Assert.True(Shop.Instance.diamondShop.activeSelf);
         // pet 4: not released (-2)
-        Tap(lobby.labelPet, 4);
+        Harness.Tap(lobby.labelPet, 4);
         DataBeanMenuUI.Instance.unlock();
         Harness.Run(0.5f);
         Assert.Equal("所选宠物未开放，尽请期待！", Harness.Prompt());
@@ -301,21 +295,21 @@ public class ShopMapTests
     public void OpenMap_ChapterLevelsByStateAndStars_LockedBearOrPetOpensItsPanel()
     {
         LobbyUIController lobby = Harness.Menu();
-        Tap(lobby.labelPlayer, 1);
+        Harness.Tap(lobby.labelPlayer, 1);
         lobby.OpenSelectLevelPanel();
         Harness.Run(0.5f);
         Assert.Equal("所选熊未解锁，请先解锁", Harness.Prompt());
         Assert.True(Mc.bearPanel.activeSelf);
         Mc.CloseBearPanel();
-        Tap(lobby.labelPlayer, 0);
-        Tap(lobby.labelChoose.transform, 1);
-        Tap(lobby.labelPet, 2);
+        Harness.Tap(lobby.labelPlayer, 0);
+        Harness.Tap(lobby.labelChoose.transform, 1);
+        Harness.Tap(lobby.labelPet, 2);
         lobby.OpenSelectLevelPanel();
         Harness.Run(0.5f);
         Assert.Equal("所选宠物未解锁，请先解锁！", Harness.Prompt());
         Assert.True(Mc.petPanel.activeSelf);
         Mc.ClosePetPanel();
-        Tap(lobby.labelPet, 0);
+        Harness.Tap(lobby.labelPet, 0);
 
         GameBean.beanZhang[0].guan[0].tiaozhanProgress = new[] { 1, 0, 1 };
         lobby.OpenSelectLevelPanel();
