@@ -82,10 +82,7 @@ public class AudioController : MonoBehaviour
 
     public void PlayBearSound(int bearId)
     {
-        if (bearId >= 0 && bearId < m_bearClips.Length)
-        {
-            PlayBearSound(m_bearClips[bearId], false);
-        }
+        PlayBearSound(m_bearClips[bearId], false);
     }
 
     public void PlayBearSound(AudioClip clip, bool loop)

@@ -21,7 +21,6 @@ public class DataBeanSelectUI : MonoBehaviour
 
     public void init()
     {
-        s_dataBeanSelectUI = this;
         setMapData();
         setChestsProcess();
     }
@@ -62,10 +61,9 @@ public class DataBeanSelectUI : MonoBehaviour
     /// </summary>
     public void setChestsProcess()
     {
-        int zhang = SelectLevelController.instince ? SelectLevelController.instince.tempZhangIndex : GameBean.zhangIndex;
         int total;
-        int stars = getStarNum(zhang, out total);
-        chestsSlider.value = total > 0 ? (float)stars / total : 0;
+        int stars = getStarNum(SelectLevelController.instince.tempZhangIndex, out total);
+        chestsSlider.value = (float)stars / total;
     }
 
     /// <summary>

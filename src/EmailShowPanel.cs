@@ -17,8 +17,6 @@ public class EmailShowPanel : MonoBehaviour {
     public Text t_fujie;
     public GameObject b_lingqu;
 
-    private static readonly string[] rewardNames = { "金币", "钻石", "体力", "道具1", "道具2", "道具3" };
-
     public void Init()
     {
         t_title.text = m_email.Title;
@@ -29,9 +27,7 @@ public class EmailShowPanel : MonoBehaviour {
         string fujie = string.Empty;
         for (int i = 0; i < m_email.FujieList.Count; i++)
         {
-            Fujie f = m_email.FujieList[i];
-            string name = f.Type >= 0 && f.Type < rewardNames.Length ? rewardNames[f.Type] : "奖励";
-            fujie += (i > 0 ? "  " : "") + name + "x" + f.Num;
+            fujie += (i > 0 ? "  " : "") + GameDataController.rewardText(m_email.FujieList[i].Type, m_email.FujieList[i].Num);
         }
         t_fujie.text = fujie.Length > 0 ? "附件：" + fujie : string.Empty;
         b_lingqu.SetActive(hasFujie() && !isLingqu());
@@ -45,7 +41,7 @@ public class EmailShowPanel : MonoBehaviour {
     }
 
     /// <summary>
-    /// Claim button: grants the attachments once, then records the id and saves.
+    /// Claim button: records the id, then grants the attachments once (showReward saves).
     /// </summary>
     public void Lingqu()
     {
@@ -55,22 +51,18 @@ public class EmailShowPanel : MonoBehaviour {
             b_lingqu.SetActive(false);
             return;
         }
-        string reward = string.Empty;
-        for (int i = 0; i < m_email.FujieList.Count; i++)
+        int[] ids = new int[m_email.FujieList.Count];
+        int[] nums = new int[m_email.FujieList.Count];
+        for (int i = 0; i < ids.Length; i++)
         {
-            reward += (i > 0 ? ";" : "") + m_email.FujieList[i].Type + "," + m_email.FujieList[i].Num;
+            ids[i] = m_email.FujieList[i].Type;
+            nums[i] = m_email.FujieList[i].Num;
         }
 
         string already = PlayerPrefs.GetString("alreadyEmail", string.Empty);
         PlayerPrefs.SetString("alreadyEmail", already.Length > 0 ? already + "," + m_email.ID : m_email.ID.ToString());
         PlayerPrefs.Save();
-        if (!GameBean.alreadyRewardEmailList.Contains(m_email.ID))
-        {
-            GameBean.alreadyRewardEmailList.Add(m_email.ID);
-        }
-
-        GameDataController.s_gameDataController.showReward(reward);
-        BearMainController.s_bearMainController.GameDataControllerMemory.localDataController.SaveLocalBean();
+        GameDataController.s_gameDataController.showReward(ids, nums, true);
         b_lingqu.SetActive(false);
     }
 

@@ -164,43 +164,37 @@ public class GameDataController : MonoBehaviour
         localDataController.SaveLocalBean();
     }
 
-    /// <summary>Advances the open day's missions of this type; a reached target makes the row claimable.</summary>
+    /// <summary>Advances the open day's missions of this type.</summary>
     public void AddDayMission(int type, int n)
     {
         for (int i = 0; i < GameData.DATA_DayMission.Count; i++)
         {
-            DataDayMission m = GameData.DATA_DayMission[i];
             BeanDayMission b = GameBean.beanDayMission[i];
-            if (m.type != type || b.state != 0)
-            {
-                continue;
-            }
-            b.progress += n;
-            if (b.progress >= m.target)
-            {
-                b.progress = m.target;
-                b.state = 1;
-            }
+            addProgress(GameData.DATA_DayMission[i].type == type, n, GameData.DATA_DayMission[i].target, ref b.progress, ref b.state);
         }
     }
 
-    /// <summary>Advances the open achievements of this type; a reached target makes the row claimable.</summary>
+    /// <summary>Advances the open achievements of this type.</summary>
     public void AddChengjiu(int type, int n)
     {
         for (int i = 0; i < GameData.DATA_Chengjiu.Count; i++)
         {
-            DataChengjiu c = GameData.DATA_Chengjiu[i];
             BeanChengjiu b = GameBean.beanChengjiu[i];
-            if (c.type != type || b.state != 0)
-            {
-                continue;
-            }
-            b.progress += n;
-            if (b.progress >= c.target)
-            {
-                b.progress = c.target;
-                b.state = 1;
-            }
+            addProgress(GameData.DATA_Chengjiu[i].type == type, n, GameData.DATA_Chengjiu[i].target, ref b.progress, ref b.state);
+        }
+    }
+
+    /// <summary>An open row (state 0) of the type moves on; reaching the target makes it claimable.</summary>
+    static void addProgress(bool ofType, int n, int target, ref int progress, ref int state)
+    {
+        if (!ofType || state != 0)
+        {
+            return;
+        }
+        progress = System.Math.Min(progress + n, target);
+        if (progress == target)
+        {
+            state = 1;
         }
     }
 }

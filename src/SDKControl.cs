@@ -63,11 +63,7 @@ public class SDKControl : MonoBehaviour
     {
         Debug.Log("onBilling " + id);
         AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity");
-        if (jo != null)
-        {
-            jo.Call("pay", id);
-        }
+        jc.GetStatic<AndroidJavaObject>("currentActivity").Call("pay", id);
     }
 
     /// <summary>
