@@ -84,6 +84,7 @@ public class NetworkTests
         Harness.Menu();
         SelectLevelController select = SelectLevelController.instince;
         GameBean.player_gold = 500;
+        Assert.False(select.jinbileitaiPanel.activeSelf);
         select.openJinbileitai();
         Assert.True(select.jinbileitaiPanel.activeSelf);
 

@@ -227,7 +227,7 @@ public class ShopMapTests
         Assert.True(shop.powerShop.activeSelf);
         GameBean.player_diamond = 120;
         GameBean.player_power = 0;
-        Mc.BuyPower(new GameObject("b_power_1"));
+        Mc.BuyPower(shop.powerShop.transform.GetChild(1).gameObject);
         Assert.Equal(100, GameBean.player_diamond);
         Assert.Equal(10, GameBean.player_power);
         Mc.buyGold2(0);

@@ -1,8 +1,9 @@
-// Stand-in for the Unity player: registers the scenes, boots the game, runs frames and takes taps and SDK messages from standard input, printing what changed on screen.
+// Stand-in for the Unity player: starts the game server stand-in, registers the scenes, boots the game, runs frames and takes the user's taps and typing from standard input, printing what changed on screen. Billing and the server's answers are not the user's: the commands in Refused are turned down.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
+using System.Net;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
@@ -11,11 +12,26 @@ using UnityEngine.UI;
 /// Commands, one a line: <c>Type.method [args]</c>, <c>toggle name</c>, <c>set Type.field text</c>,
 /// <c>wait seconds</c>. After each, a second of game time runs and the changes are printed:
 /// <c>name: text</c> for a Text, <c>+ name</c> / <c>- name</c> for an object shown / hidden.
+/// A command on a target in Refused prints one line and runs nothing, no game time either.
 /// </summary>
 public static class Program
 {
+    /// <summary>What only a paid purchase or the server sets: a target equal to one of these, or
+    /// starting with one that ends in '.', is refused.</summary>
+    static readonly string[] Refused =
+    {
+        "SDKControl.", "DataBeanMenuUI.UnlockPlayerWithVIP", "LobbyUIController.togglePlayerWithVip",
+        "MarketingController.Init", "BearMainController.isSucceedSdk",
+        "GameBean.player_isBuyBear3", "GameBean.payYuekalibao", "GameBean.payXinshoulibao",
+    };
+
     public static int Main()
     {
+        // The game server stand-in in this process, on the address the game calls; if that is
+        // taken, the server listening there answers.
+        HttpListener server = null;
+        try { server = GameServer.Start(Contant.serverUrl); }
+        catch (Exception e) { Console.WriteLine("> server not started here (" + e.Message + "); using " + Contant.serverUrl); }
         Scenes.Register();
         LoadingUiController loading = Scenes.Boot().GetComponent<LoadingUiController>();
         // Up to 30 s of frames, until the loading screen shows its tap prompt.
@@ -38,6 +54,7 @@ public static class Program
             after.PrintChangesSince(before);
             before = after;
         }
+        if (server != null) server.Stop();
         return 0;
     }
 
@@ -56,6 +73,12 @@ public static class Program
     {
         string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
         string rest = line.Substring(words[0].Length).Trim();
+        string target = words[0] == "set" ? rest.Split(' ')[0] : words[0];
+        if (Refused.Any(r => r.EndsWith(".") ? target.StartsWith(r) : target == r))
+        {
+            Console.WriteLine("! refused: " + target + " is billing's or the server's to set, not the user's");
+            return 0;
+        }
         switch (words[0])
         {
             case "wait":

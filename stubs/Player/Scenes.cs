@@ -77,6 +77,8 @@ public static class Scenes
         Children(shop.propPanel, "bg", "b_buy", "rmbTips", "finger");
         Image(shop.propPanel, 1);
         Under(shop.propPanel.transform, market.propRmbDesc, market.propRmbDesc_MM, market.propRmbDesc_mohu, market.propRmbDesc_qingxi);
+        // Power shop: a buy button a tier, its name ending in the tier buyPower reads.
+        Children(shop.powerShop, "b_power_0", "b_power_1", "b_power_2");
         return go;
     }
 
@@ -192,6 +194,9 @@ public static class Scenes
         Under(select.leveInfoPan[0].transform, Array.ConvertAll(select.challengTargets, row => row.transform));
         Under(select.leveInfoPan[1].transform, Array.ConvertAll(select.challengTargets2, row => row.transform));
         Under(select.leveInfoPan[1].transform, go.GetComponent<TuiJieController>().TuijianPanel.transform);
+        // The coin arena and its matching panel open only when asked.
+        select.jinbileitaiPanel.SetActive(false);
+        select.pipeiPanel.SetActive(false);
 
         // The chapter maps: a node a level (named guan_<chapter>_<level>), each with lock, three
         // stars and the select animation.
