@@ -54,6 +54,7 @@ public class LoadingUiController : MonoBehaviour
     { 
             isSucceedLoaded = false;
             toProcess = 0;
+            _nowprocess = 0;
             // Random.Range with int bounds excludes the upper bound, so n is 0..3;
             // m_loadingSpriteTips needs at least 4 entries.
             int n = Random.Range(0, 4);

@@ -8,17 +8,13 @@ public class LobbySceneController : MonoBehaviour {
 
     public menuMapController MenuMapController;
 
-    /// <summary>
-    /// Instance is set from the constructor, not from Awake, so it points to the most recently
-    /// constructed component.
-    /// </summary>
     LobbySceneController()
     {
-        Instance = this;
     }
     
     private void Awake()
     {
+        Instance = this;
     }
 
     public void Init()

@@ -416,8 +416,7 @@ using LitJson;
     public void EntryLevelTrue()
     {
     	
-		// Takes the power cost saved by EnterLevel or an earlier call. The coin-duel path reaches
-		// here without EnterLevel setting it first.
+		// Takes the power cost saved by EnterLevel; the coin duel, staked in gold, sets it to 0.
 		GameBean.player_power -= needPower;
         GameBean.setUsePowerTimer();
 		// Drops the lobby's reference to this controller before the lobby process ends.
@@ -861,6 +860,7 @@ using LitJson;
 			nextPipei();
 			UIActivity.isPlayLeiTaiSai = true;
 			AudioController.Instance.PlayUiClickSound (AudioController.Instance.m_ui_clickClip);
+			needPower = 0;
 			EntryLevelTrue();
 		}
 		//不会取消，继续比赛

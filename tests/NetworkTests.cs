@@ -84,6 +84,10 @@ public class NetworkTests
         Harness.Menu();
         SelectLevelController select = SelectLevelController.instince;
         GameBean.player_gold = 500;
+        // A level refused for want of power leaves its cost behind; the duel is staked in gold.
+        GameBean.player_power = 3;
+        select.SelectLevelItem("guan_0_0", 0);
+        select.EnterLevel();
         Assert.False(select.jinbileitaiPanel.activeSelf);
         select.openJinbileitai();
         Assert.True(select.jinbileitaiPanel.activeSelf);
@@ -100,6 +104,7 @@ public class NetworkTests
 
         Harness.Run(2);
         Assert.Equal(300, GameBean.player_gold);
+        Assert.Equal(3, GameBean.player_power);
         Assert.True(UIActivity.isPlayLeiTaiSai);
         Assert.Null(SelectLevelController.instince);
         Assert.True(BearMainController.s_bearMainController.loadingUiController.LoadinGameObject.activeSelf);

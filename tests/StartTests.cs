@@ -24,13 +24,20 @@ public class StartTests
         Assert.True(LobbyUIController.s_lobbyUIController.enterGame.activeSelf);
     }
 
+    static int s_levelsBuilt;
+
     /// <summary>What the level scene does on its way out: the loading screen runs again in this mode.</summary>
     static LoadingUiController ReturnFromLevel(int mode, int backId)
     {
+        int built = s_levelsBuilt;
         SelectLevelController.instince.EnterLevel();
         Harness.Run(1);
         Assert.False(LobbyUIController.s_lobbyUIController);
         LoadingUiController loading = BearMainController.s_bearMainController.loadingUiController;
+        // Each level load shows its progress from 0 again before the level comes up.
+        Assert.Equal(built, s_levelsBuilt);
+        Harness.Run(6);
+        Assert.Equal(built + 1, s_levelsBuilt);
         BearMainController.isFirstInGame = mode;
         loading.gamingBackId = backId;
         loading.timer = 0;
@@ -45,6 +52,8 @@ public class StartTests
     [Fact]
     public void BackFromALevelToTheMapOrTheMenuAndTheLobbyReload()
     {
+        Application.RegisterScene("Level_0_0", delegate () { s_levelsBuilt++; });
+        Application.RegisterScene("Level_0_1", delegate () { s_levelsBuilt++; });
         Harness.Menu();
         ReturnFromLevel(1, 1);
         LobbyUIController lobby = LobbyUIController.s_lobbyUIController;
