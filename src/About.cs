@@ -300,10 +300,9 @@ public class About : MonoBehaviour {
     /// </summary>
     private int getEmailItemIndexByEmailId(int id)
     {
-        Email email = new Email();
         for (int i = 0;i<GameBean.player_emailList.Count ;i++)
         {
-            email = GameBean.player_emailList[i];
+            Email email = GameBean.player_emailList[i];
             if (id == email.ID)
             {
                 Debug.Log(string.Format("根据邮件id获取到的index 为:{0}",i));
@@ -332,10 +331,10 @@ public class About : MonoBehaviour {
                 }
             }
 
-            string temp = GameBean.s_gameBean.alreadyRewardEmailListToJson();
-            Debug.Log(GameBean.s_gameBean.alreadyRewardEmailListToJson());
+            string alreadyJson = GameBean.s_gameBean.alreadyRewardEmailListToJson();
+            Debug.Log(alreadyJson);
             Contant.setURL(Contant.serverUrl);
-            mailListStr = FHttp.mailList(GameSystemController.Instance.gameUid,SDKControl.uid,temp);
+            mailListStr = FHttp.mailList(GameSystemController.Instance.gameUid,SDKControl.uid,alreadyJson);
                    
         }
         catch (Exception e)
@@ -380,9 +379,7 @@ public class About : MonoBehaviour {
         EmailShowObj.rectTransform.DOScale(Vector3.zero, 0f);
         EmailShowObj.rectTransform.DOScale(Vector3.one, 0.5f).SetEase(Ease.OutBounce);
 
-        EmailShowPanel emailShow = new EmailShowPanel();
-
-        emailShow = EmailShowObj.GetComponent<EmailShowPanel>();
+        EmailShowPanel emailShow = EmailShowObj.GetComponent<EmailShowPanel>();
         emailShow.m_email = GameBean.player_emailList[id];
         emailShow.Init();
     }

@@ -571,7 +571,7 @@ public class DataBeanMenuUI : MonoBehaviour
             setPlayerInfor();
 
             BearMainController.s_bearMainController.GameDataControllerMemory.localDataController.SaveLocalBean();
-            obj = Instantiate(MyEffect.myEffect.eff_levelUp) as GameObject;
+            obj = Instantiate(MyEffect.myEffect.eff_levelUp);
             obj.transform.parent = menuMapController.s_menuMapContrl.playerList.transform.GetChild(GameBean.player_selectPlayerID);
             // The effect is parented under the selected bear, but it is placed at child 0's world
             // position. So it always appears where the first list entry sits.
@@ -657,7 +657,7 @@ public class DataBeanMenuUI : MonoBehaviour
             TalkingDataControl.onEvent_RenWuZhuangTai(7, "宠物" + (id + 1), GameBean.player_petLv[id]);
             setPetInfor();
             BearMainController.s_bearMainController.GameDataControllerMemory.localDataController.SaveLocalBean();
-            obj = Instantiate(MyEffect.myEffect.eff_levelUp) as GameObject;
+            obj = Instantiate(MyEffect.myEffect.eff_levelUp);
             obj.transform.parent = menuMapController.s_menuMapContrl.petList.transform.GetChild(GameBean.player_selectPetID);
             obj.transform.position = menuMapController.s_menuMapContrl.petList.transform.GetChild(0).position;
             Destroy(obj, 3f);
