@@ -190,17 +190,17 @@ public class About : MonoBehaviour {
                             // accessory holds "type,num" pairs split by ';', for example
                             // "1,100;2,5" gives two attachments. An empty or badly formed pair
                             // throws and drops the whole list.
-                            string[] fujie = dicEach["accessory"].ToString().Split(';');
-                            for (int j = 0; j < fujie.Length; j++)
+                            string[] fujies = dicEach["accessory"].ToString().Split(';');
+                            for (int j = 0; j < fujies.Length; j++)
                             {
-                                Fujie fujie1 = new Fujie();
-                                string[] fujie2 = fujie[j].Split(',');
+                                Fujie fujie = new Fujie();
+                                string[] typeAndNum = fujies[j].Split(',');
                                 // Attachment IDs are positions within this mail, starting from 0,
                                 // not server IDs.
-                                fujie1.ID = j;
-                                fujie1.Type = int.Parse(fujie2[0]);
-                                fujie1.Num = int.Parse(fujie2[1]);
-                                email.FujieList.Add(fujie1);
+                                fujie.ID = j;
+                                fujie.Type = int.Parse(typeAndNum[0]);
+                                fujie.Num = int.Parse(typeAndNum[1]);
+                                email.FujieList.Add(fujie);
                             }
 
 
@@ -268,28 +268,28 @@ public class About : MonoBehaviour {
                 EmailItemParent.transform.GetChild(i).GetChild(0).GetComponent<Image>().sprite = emailState[0];
                 EmailItemParent.transform.GetChild(i).GetComponent<Image>().sprite = emailBack[0];
 
-                Color c1 = new Color(0.48235294f, 0.14117648f, 0.08235294f);
-                Color c2 = new Color(0.77254903f, 0.30980393f, 0.21176471f);
-                EmailItemParent.transform.GetChild(i).GetChild(1).GetComponent<Text>().color = c1;
-                EmailItemParent.transform.GetChild(i).GetChild(2).GetComponent<Text>().color = c1;
-                EmailItemParent.transform.GetChild(i).GetChild(3).GetComponent<Text>().color = c2;
+                Color textColor = new Color(0.48235294f, 0.14117648f, 0.08235294f);
+                Color timeColor = new Color(0.77254903f, 0.30980393f, 0.21176471f);
+                EmailItemParent.transform.GetChild(i).GetChild(1).GetComponent<Text>().color = textColor;
+                EmailItemParent.transform.GetChild(i).GetChild(2).GetComponent<Text>().color = textColor;
+                EmailItemParent.transform.GetChild(i).GetChild(3).GetComponent<Text>().color = timeColor;
             emailItem.Init();
             newObject = null;
         }
         for (int i = 0; i < GameBean.alreadyRead.Count; i++)
         {
             // alreadyRead holds mail IDs; a mail no longer in the list gives -1 and is skipped.
-            int a = getEmailItemIndexByEmailId(GameBean.alreadyRead[i]);
-            if (a >= 0)
+            int index = getEmailItemIndexByEmailId(GameBean.alreadyRead[i]);
+            if (index >= 0)
             {
-                EmailItemParent.transform.GetChild(a).GetChild(0).GetComponent<Image>().sprite = emailState[1];
-                EmailItemParent.transform.GetChild(a).GetComponent<Image>().sprite = emailBack[1];
+                EmailItemParent.transform.GetChild(index).GetChild(0).GetComponent<Image>().sprite = emailState[1];
+                EmailItemParent.transform.GetChild(index).GetComponent<Image>().sprite = emailBack[1];
 
-                Color c1 = new Color(0.60784316f, 0.48235294f, 0.25882354f);
-                Color c2 = new Color(0.61960787f, 0.46666667f, 0.2f);
-                EmailItemParent.transform.GetChild(a).GetChild(1).GetComponent<Text>().color = c1;
-                EmailItemParent.transform.GetChild(a).GetChild(2).GetComponent<Text>().color = c1;
-                EmailItemParent.transform.GetChild(a).GetChild(3).GetComponent<Text>().color = c2;
+                Color textColor = new Color(0.60784316f, 0.48235294f, 0.25882354f);
+                Color timeColor = new Color(0.61960787f, 0.46666667f, 0.2f);
+                EmailItemParent.transform.GetChild(index).GetChild(1).GetComponent<Text>().color = textColor;
+                EmailItemParent.transform.GetChild(index).GetChild(2).GetComponent<Text>().color = textColor;
+                EmailItemParent.transform.GetChild(index).GetChild(3).GetComponent<Text>().color = timeColor;
             }
         }
     }
@@ -324,10 +324,10 @@ public class About : MonoBehaviour {
             // JSON.
             if (PlayerPrefs.HasKey("alreadyEmail"))
             {
-                string[] arreaya = PlayerPrefs.GetString("alreadyEmail").Split(',');
-                for (int i = 0; i < arreaya.Length; i++)
+                string[] emailIds = PlayerPrefs.GetString("alreadyEmail").Split(',');
+                for (int i = 0; i < emailIds.Length; i++)
                 {
-                    GameBean.alreadyRewardEmailList.Add(int.Parse(arreaya[i]));
+                    GameBean.alreadyRewardEmailList.Add(int.Parse(emailIds[i]));
                 }
             }
 

@@ -73,7 +73,7 @@ public class DataBeanMenuUI : MonoBehaviour
     public GameObject b_unlock;
     public GameObject mm_viptips;
     public SkeletonAnimation skelUpGrade;
-    private DataPlayerBase data1;
+    private DataPlayerBase dataPlayerBase;
     public Image hp;
     public Image hpBack;
     public Image attack;
@@ -299,8 +299,8 @@ public class DataBeanMenuUI : MonoBehaviour
 
 
 
-        data1 = GameData.DATA_PlayerBase[GameBean.player_selectPlayerID];
-        unlockInfo[0].text = data1.infor.Replace("||", "\n");
+        dataPlayerBase = GameData.DATA_PlayerBase[GameBean.player_selectPlayerID];
+        unlockInfo[0].text = dataPlayerBase.infor.Replace("||", "\n");
         int id = GameBean.player_selectPlayerID;
         if (GameBean.player_Lv[id] < 0)
         {
@@ -448,15 +448,15 @@ public class DataBeanMenuUI : MonoBehaviour
             unlockPlane.SetActive(true);
             unlockPlane.transform.GetChild(0).gameObject.SetActive(false);
             unlockPlane.transform.GetChild(1).gameObject.SetActive(true);
-            int id2 = GameBean.player_petLv[id];
+            int priceLv = GameBean.player_petLv[id];
             // The index used for the price row is capped at 10 when the stored level is 11. Every
             // other read in this branch still uses the raw level and level + 1.
             if (GameBean.player_petLv[id] == 11)
             {
-                id2 = 10;
+                priceLv = 10;
             }
 
-            DataPet p_dataPet_Sure = GameData.DATA_PetBase[id].dataPetLv[id2];
+            DataPet p_dataPet_Sure = GameData.DATA_PetBase[id].dataPetLv[priceLv];
 
             pet_lvSlider.interactable = false;
             pet_lvSlider.minValue = 0;

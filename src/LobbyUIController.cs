@@ -351,10 +351,10 @@ public class LobbyUIController : MonoBehaviour
         ProcessController.curUiState = ProcessController.UiState.LevelMap;
         GuideController.Instance.NextStep();
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
-        int playerid1 = GameBean.player_selectPlayerID;
-        int playerpetid1 = GameBean.player_selectPetID;
+        int playerId = GameBean.player_selectPlayerID;
+        int petId = GameBean.player_selectPetID;
 
-        if (GameBean.player_Lv[playerid1] < 0)
+        if (GameBean.player_Lv[playerId] < 0)
         {
             labelChoose.transform.GetChild(0).GetComponent<Toggle>().isOn = true;
             // Switch index 6 chooses between the shop-panel flow and the direct unlock prompt. The
@@ -410,11 +410,11 @@ public class LobbyUIController : MonoBehaviour
                 }
             }
         }
-        else if (GameBean.player_petLv[playerpetid1] < 0)
+        else if (GameBean.player_petLv[petId] < 0)
         {
             labelChoose.transform.GetChild(1).GetComponent<Toggle>().isOn = true;
             BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("所选宠物未解锁，请先解锁！");
-            MarketingController.Instance.OpenPetPanel(playerpetid1);
+            MarketingController.Instance.OpenPetPanel(petId);
         }
         else
         {
@@ -620,10 +620,10 @@ public class LobbyUIController : MonoBehaviour
         }
     }
 
-    public void openXieyi(bool boo)
+    public void openXieyi(bool isOpen)
     {
-        xieyi.SetActive(boo);
-        if (boo)
+        xieyi.SetActive(isOpen);
+        if (isOpen)
         {
             // The counter is incremented and saved only when the panel is shown. After the first
             // forced showing the stored value is 1 or more and Initialization skips the gate.
@@ -827,14 +827,14 @@ public class LobbyUIController : MonoBehaviour
     }
 
     /// <summary>
-    /// Toggle callbacks fire on both select and deselect, so only the select (isA true) proceeds,
+    /// Toggle callbacks fire on both select and deselect, so only the select (isOn true) proceeds,
     /// and reselecting the current tab is ignored.
     /// </summary>
-    public void selectLabelPlayer(bool isA)
+    public void selectLabelPlayer(bool isOn)
     {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
         DataBeanMenuUI.Instance.CloseSkelUpgrade();
-        if (!isA)
+        if (!isOn)
             return;
         if (labelIndex == 0)
         {
@@ -848,10 +848,10 @@ public class LobbyUIController : MonoBehaviour
         m_lobbyProcess.m_menuMapControllerMemory.selectPlayer();
         m_dataBeanMenuUI.setPlayerInfor();
     }
-    public void selectLabelPet(bool isA)
+    public void selectLabelPet(bool isOn)
     {
         AudioController.Instance.PlayUiClickSound(AudioController.Instance.m_ui_clickClip);
-        if (!isA)
+        if (!isOn)
             return;
         if (labelIndex == 1)
         {
