@@ -869,11 +869,11 @@ public class DataBeanMenuUI : MonoBehaviour
             unlockPrice.text = p_dataPlayerBase.priceValue + string.Empty;
             unlockType.sprite = RwardTypeSpritControl.s_rwardTypeSpriiteControl.TypeSprites[p_dataPlayerBase.priceType];
             b_unlock.SetActive(true);
-            // Bear 2 is sold through VIP. When isOn[21] is 1, the VIP tip replaces the unlock
-            // button.
+            // Bear 2 is sold through VIP. When yidongMMQuxiao_21 is 1, the VIP tip replaces the
+            // unlock button.
             if (GameBean.player_selectPlayerID == 2)
             {
-                if (MarketingController.Instance.isOn[21] == 1)
+                if (MarketingController.Instance.isOn[(int)MarketingController.ONOFF.yidongMMQuxiao_21] == 1)
                 {
                     mm_viptips.SetActive(true);
                     b_unlock.SetActive(false);
@@ -921,9 +921,9 @@ public class DataBeanMenuUI : MonoBehaviour
                         unlockNeedRmb_qingxi.text = "￥" + SDKControl.curprice[12];
                         break;
                 }
-                // isOn[20] and isOn[23] pick which price label and buy button to show. The shop's
+                // yidongMM_20 and migu_23 pick which price label and buy button to show. The shop's
                 // isShowRmbInShop flag still decides whether the price text appears.
-                if (MarketingController.Instance.isOn[20] == 0 && MarketingController.Instance.isOn[23] == 0)
+                if (MarketingController.Instance.isOn[(int)MarketingController.ONOFF.yidongMM_20] == 0 && MarketingController.Instance.isOn[(int)MarketingController.ONOFF.migu_23] == 0)
                 {
                     unlockNeedRmb.gameObject.SetActive(BearMainController.s_bearMainController.isShowRmbInShop);
                     unlockNeedRmb_mm.gameObject.SetActive(false);
@@ -935,13 +935,13 @@ public class DataBeanMenuUI : MonoBehaviour
                     unlockNeedRmb_mm.gameObject.SetActive(BearMainController.s_bearMainController.isShowRmbInShop);
                     buyBtn_mm.gameObject.SetActive(true);
                 }
-                // isOn[24] takes priority over isOn[25]. At most one of these two alternate price
-                // labels is turned on.
-                if (MarketingController.Instance.isOn[24] == 1)
+                // mohuTixing_24 takes priority over qingxiTixing_25. At most one of these two alternate
+                // price labels is turned on.
+                if (MarketingController.Instance.isOn[(int)MarketingController.ONOFF.mohuTixing_24] == 1)
                 {
                     unlockNeedRmb_mohu.gameObject.SetActive(true);
                 }
-                else if (MarketingController.Instance.isOn[25] == 1)
+                else if (MarketingController.Instance.isOn[(int)MarketingController.ONOFF.qingxiTixing_25] == 1)
                 {
                     unlockNeedRmb_qingxi.gameObject.SetActive(true);
                 }

@@ -373,8 +373,8 @@ public class LobbyUIController : MonoBehaviour
                         //进入熊厂->选熊解锁熊三
                         BearMainController.s_bearMainController.PromptOptionInfomationControllerMemory.ShowPromptText("购买VIP后解锁");
                         // Bear 2 shows the VIP prompt in every case, but its panel opens only when
-                        // switch index 21 is not 1.
-                        if (MarketingController.Instance.isOn[21] == 1) { }
+                        // yidongMMQuxiao_21 is not 1.
+                        if (MarketingController.Instance.isOn[(int)MarketingController.ONOFF.yidongMMQuxiao_21] == 1) { }
                         else
                         {
                             MarketingController.Instance.OpenBearPanel(1);
@@ -484,7 +484,7 @@ public class LobbyUIController : MonoBehaviour
     public void OpenBackSelectLevelTuijie()
     {
         // Appends the recommendation inputs to the in-game log string.
-        BearMainController.s_bearMainController.loggerr += string.Format("\n 胜利后 返回选关界面、准备打开推荐熊,dataGuoguantuijie.count= {0},服务器开关为{1},isShowTuiJian={2}", GameData.Data_GuoguanTuijian.Count, MarketingController.Instance.isOn[18] == 1 ? "true" : "false", isShowTuijian);
+        BearMainController.s_bearMainController.loggerr += string.Format("\n 胜利后 返回选关界面、准备打开推荐熊,dataGuoguantuijie.count= {0},服务器开关为{1},isShowTuiJian={2}", GameData.Data_GuoguanTuijian.Count, MarketingController.Instance.isOn[(int)MarketingController.ONOFF.backSelectLvTuiJie_18] == 1 ? "true" : "false", isShowTuijian);
         if (isShowTuijian)
         {
             if (GameBean.player_Lv[2] < 0)

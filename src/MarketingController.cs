@@ -422,7 +422,7 @@ public class MarketingController : MonoBehaviour {
             gold2_Price_qingxi.gameObject.SetActive(true);
         }
 
-        if (isOn[17] == 1)
+        if (isOn[(int)ONOFF.yingXiaoFinger_17] == 1)
         {
             goldPanel.transform.GetChild(4).gameObject.SetActive(true);
         }
@@ -478,7 +478,7 @@ public class MarketingController : MonoBehaviour {
             diamond2_Price_qingxi.gameObject.SetActive(true);
         }
 
-        if (isOn[17] == 1)
+        if (isOn[(int)ONOFF.yingXiaoFinger_17] == 1)
         {
             diamondPanel.transform.GetChild(4).gameObject.SetActive(true);
         }
@@ -548,7 +548,7 @@ public class MarketingController : MonoBehaviour {
         bearPanel.transform.GetChild(3).GetComponent<Image>().sprite = Shop.Instance.BtnSprites[isShowBuyBtn ? 0 : 1];
         bearPanel.transform.GetChild(4).gameObject.SetActive(BearMainController.s_bearMainController.isShowRmbInShop);
 
-        if (isOn[17] == 1)
+        if (isOn[(int)ONOFF.yingXiaoFinger_17] == 1)
         {
             bearPanel.transform.GetChild(5).gameObject.SetActive(true);
         }
@@ -581,7 +581,7 @@ public class MarketingController : MonoBehaviour {
         petPanel.SetActive(true);
         petImage.sprite = petSprites[id - 1];
         petPanel.transform.GetChild(petPanel.transform.childCount - 1).GetComponent<Text>().text = SDKControl.priceDescription(-(id + 1));
-        if (isOn[17] == 1)
+        if (isOn[(int)ONOFF.yingXiaoFinger_17] == 1)
         {
             petPanel.transform.GetChild(5).gameObject.SetActive(true);
         }
@@ -862,7 +862,7 @@ public class MarketingController : MonoBehaviour {
             propRmbDesc_qingxi.gameObject.SetActive(true);
         }
 
-		if (isOn[17] == 1)
+		if (isOn[(int)ONOFF.yingXiaoFinger_17] == 1)
 		{
 			Shop.Instance.propPanel.transform.GetChild(3).gameObject.SetActive(true);
 		}
