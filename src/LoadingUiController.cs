@@ -31,7 +31,7 @@ public class LoadingUiController : MonoBehaviour
     public GameObject LoadinGameObject;
     public Slider m_loadSlider;
     public Text m_LoadText;
-    int index;
+    int framesAtFull;
 
 
     LoadingUiController() { }
@@ -216,18 +216,18 @@ public class LoadingUiController : MonoBehaviour
                     timer = 100;
                 }
 
-                // index counts frames spent at 100; on the first frame the tap prompt appears, and
-                // after that the text blinks 10 frames on, 10 off.
+                // framesAtFull counts frames spent at 100; on the first frame the tap prompt appears,
+                // and after that the text blinks 10 frames on, 10 off.
                 if (timer == 100)
                 {
-                    if (index == 0)
+                    if (framesAtFull == 0)
                     {
                         duquzhong.SetActive(false);
                         nextButton.SetActive(true);
                         dengdaiDes.text = "点击屏幕继续";
                     }
-                    index++;
-                    if (index % 20 < 10)
+                    framesAtFull++;
+                    if (framesAtFull % 20 < 10)
                     {
                         dengdaiDes.gameObject.SetActive(true);
                     }
